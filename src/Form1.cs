@@ -74,32 +74,25 @@ namespace Torrivik
 			{
 				changeColor = true;
 			}
-		
-			lastkey = key;
 
 			this.Invalidate();
 		}
 		/// <summary>
 		/// KeyDown runs first for every key, and KeyPress then follows only for character keys. A
 		/// typed character therefore replaces the key name, while keys such as F1 keep their Keys
-		/// name.
+		/// name. For a typed character, KeyPress decides again whether the colour changes.
 		/// </summary>
 		private void Form1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			key = e.KeyChar.ToString().ToUpper();
-			if (key!=lastkey)
-			{
-				changeColor = true;
-			}
-		
-			lastkey = key;
+			changeColor = key!=lastkey;
 
 			this.Invalidate();
 		}
 		private void Form1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			// The background is recoloured only when the shown text differs from the previous key.
-			// Repeated keys and ordinary repaints keep the same colour.
+			// The background is recoloured only when the shown text differs from the text last
+			// painted, lastkey. Repeated keys and ordinary repaints keep the same colour.
 			if (changeColor)
 			{ 
 				brush = Brushes.Yellow;
@@ -120,6 +113,7 @@ namespace Torrivik
 				}
 				changeColor = false; 
 			}
+			lastkey = key;
 
 			e.Graphics.FillRectangle(brush,0,0,this.Size.Width,this.Size.Height);
 			using (Font font = new Font("Arial",200))

@@ -83,6 +83,9 @@ namespace Torrivik.Tests
 				form.Key(Keys.D1, '1');
 				Assert.Equal("1", form.Field("key"));
 				Assert.Equal(true, form.Field("changeColor"));
+				form.Draw().Dispose();
+				form.Key(Keys.D1, '1');
+				Assert.Equal(false, form.Field("changeColor"));
 			}
 		}
 
