@@ -69,7 +69,7 @@ namespace Torrivik
 		private void Form1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			keyp = e.KeyData;
-			key = (keyp).ToString();
+			key = keyp.ToString();
 			if (key!=lastkey)
 			{
 				changeColor = true;
